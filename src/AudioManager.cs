@@ -30,9 +30,8 @@ public class AudioManager : MonoBehaviour
 
     bool AudioEnabled()
     {
-        // With no default, a missing "sound" key reads 0 here and sounds stay silent until Sound()
-        // stores a value.
-        if (PlayerPrefs.GetInt("sound") == 0)
+        // A missing "sound" key reads 1, as in Start, so sounds play until they are turned off.
+        if (PlayerPrefs.GetInt("sound", 1) == 0)
         {
             return false;
         }
@@ -57,8 +56,8 @@ public class AudioManager : MonoBehaviour
 
     public void Sound() // Music turn On/Off
     {
-        // A missing key also reads 0 here, so the first toggle turns sound on.
-        if (PlayerPrefs.GetInt("sound") == 0)
+        // A missing key also reads 1 here, so the first toggle turns sound off.
+        if (PlayerPrefs.GetInt("sound", 1) == 0)
         {
             sound.image.sprite = sound_on;
             PlayerPrefs.SetInt("sound", 1);

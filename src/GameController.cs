@@ -25,6 +25,7 @@ public class GameController : MonoBehaviour
         screenShotPath = Application.persistentDataPath + "/" + ScreenshotName;
         timerText.text = timeLeft.ToString();
         StartCoroutine("Timer");
+        StartCoroutine("DoMessage");
         enemyDied = 0;
         enemyCount.text = enemyDied.ToString();
         respPoint = GameObject.Find("RespPoint");

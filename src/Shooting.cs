@@ -287,9 +287,9 @@ public class Shooting : MonoBehaviour
 
     public void Pause()
     {
-        // paused starts false, so the first call runs this resume branch: the panel hides and
-        // timeScale becomes 1.
-        if(!paused)
+        // paused starts false, so the first call runs the pause branch below; this one resumes:
+        // the panel hides and timeScale becomes 1.
+        if(paused)
         {
             game_endPanel.SetActive(false);
             Time.timeScale = 1;

@@ -14,8 +14,8 @@ public class enemyScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // With no stored "speed" this reads 0 and the enemy never moves forward.
-        speed = PlayerPrefs.GetInt("speed");
+        // With no stored "speed" the enemy walks forward at 1.
+        speed = PlayerPrefs.GetInt("speed", 1);
         dead = false;
         gamecntrl = GameObject.Find("GameCntrl").GetComponent<GameController>();
         respPoint = GameObject.Find("RespPoint");
