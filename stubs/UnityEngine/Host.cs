@@ -65,8 +65,9 @@ namespace UnityEngine
         }
 
         // One frame: Start once on the scripts of active objects, Update, the coroutines that are
-        // due, then the objects destroyed in the frame and a scene that was asked for.
-        public static void Frame(float seconds)
+        // due, then the objects destroyed in the frame and a scene that was asked for. Tells whether
+        // a scene was loaded.
+        public static bool Frame(float seconds)
         {
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
@@ -99,6 +100,7 @@ namespace UnityEngine
             SceneManager.pending = null;
             if (next != null)
                 Load(next);
+            return next != null;
         }
 
         static List<MonoBehaviour> Scripts()
