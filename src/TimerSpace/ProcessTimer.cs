@@ -184,9 +184,12 @@ namespace TimerSpace
                 function();
 
             // One-shot timers release themselves after the callback, and repeating ones keep
-            // running.
+            // running. The run ends here, so the flag is cleared for the next start().
             if (!repeatTimer)
+            {
                 Dispose();
+                breakAfterDone = false;
+            }
         }
 
         public FunctionToCast action
