@@ -115,8 +115,10 @@ public class Jobs : Play
         Assert.Contains("hidden: end panel", Run("click Shooting Pause"));
         Assert.Equal(1, Time.timeScale);
         Assert.Contains(RateUs, Run("click Shooting RateUs"));
-        Assert.Contains("scene: Game", Run("click Shooting restartButton"));
-        Assert.Contains("scene: Levels", Run("click Shooting menuButton"));
+        Assert.Contains("scene: Game", Run("click Shooting Pause", "click Shooting restartButton"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Contains("scene: Levels", Run("click Shooting Pause", "click Shooting menuButton"));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
