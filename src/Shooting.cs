@@ -345,11 +345,13 @@ public class Shooting : MonoBehaviour
 
     public void menuButton()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Levels");
     }
 
     public void restartButton()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Game");
     }
 

@@ -25,15 +25,18 @@ public class UIManager : MonoBehaviour
 
     //MENU BUTTONS
     public void menuButton() {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Levels");
     }
 
     public void restartButton() {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Game");
     }
 
     public void restartButton1()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("Game 1");
     }
 

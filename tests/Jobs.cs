@@ -172,9 +172,12 @@ public class Jobs : Play
         Assert.Contains("hidden: end panel", Run("click UI Pause"));
         Assert.Equal(1, Time.timeScale);
         Assert.Contains(RateUs, Run("click UI RateUs"));
-        Assert.Contains("scene: Game 1", Run("click UI restartButton1"));
-        Assert.Contains("scene: Game", Run("click UI restartButton"));
-        Assert.Contains("scene: Levels", Run("load Game 1", "click UI menuButton"));
+        Assert.Contains("scene: Game 1", Run("click UI Pause", "click UI restartButton1"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Contains("scene: Game", Run("click UI Pause", "click UI restartButton"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Contains("scene: Levels", Run("load Game 1", "click UI Pause", "click UI menuButton"));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -218,6 +221,7 @@ public class Jobs : Play
         Open("Finish");
         Assert.DoesNotContain("log: timer", Run("timer 1", "wait 0.8"));
         Assert.Equal(1, Count(Run("wait 0.5", "wait 2"), "log: timer"));
+        Assert.Equal(1, Count(Run("timer start", "wait 1.2"), "log: timer"));
     }
 
     static float Distance(GameObject g, string other)
