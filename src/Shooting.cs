@@ -253,8 +253,9 @@ public class Shooting : MonoBehaviour
     void GameEnd()
     {
         StopCoroutine("Timer");
-        // Lower is better. With nothing stored, any TimeSpent under 60 is recorded.
-        if (TimeSpent < PlayerPrefs.GetInt("bestTime", 60))
+        // Lower is better, and only a round with every bottle down counts. With nothing stored, any
+        // TimeSpent under 60 is recorded.
+        if (bottles_left == 0 && TimeSpent < PlayerPrefs.GetInt("bestTime", 60))
         {
             PlayerPrefs.SetInt("bestTime", TimeSpent);
         }
@@ -281,8 +282,8 @@ public class Shooting : MonoBehaviour
         Advertisement.Show();
         game_endPanel.SetActive(true);
         game_endText.SetActive(true);
-        // Best is read without a default, so it shows 0 when nothing was ever stored.
-        _game_endText.text = "Your time: " + TimeSpent.ToString() + " \nBest: " + PlayerPrefs.GetInt("bestTime").ToString();
+        // Best reads the same default 60 as above when nothing was ever stored.
+        _game_endText.text = "Your time: " + TimeSpent.ToString() + " \nBest: " + PlayerPrefs.GetInt("bestTime", 60).ToString();
     }
 
     public void Pause()

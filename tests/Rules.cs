@@ -34,6 +34,10 @@ public class Rules : Play
     [Fact]
     public void TimeUpEndsTheRoundAndALowerBestStays()
     {
+        Open("Game");
+        Find<Shooting>("Shooting").timeLeft = 2;
+        Run("wait 3");
+        Assert.Equal("Your time: 3 \nBest: 60", Find<Text>("end text").text);
         PlayerPrefs.SetInt("bestTime", 30);
         Open("Game");
         Run("wait 61");
