@@ -125,9 +125,9 @@ public class Shooting : MonoBehaviour
 
     public void Shoot(bool _isBottle)
     {
-        // Effects play on every ready tap, including the empty-magazine tap that only starts a
-        // reload.
-        if(_canShoot)
+        // Effects play on every ready tap that fires a round, not on the empty-magazine tap that
+        // only starts a reload.
+        if(_canShoot && ammoLeft > 0)
         {
             switch (PlayerPrefs.GetInt("weapon", 1))
             {
