@@ -82,7 +82,7 @@ public class GameController : MonoBehaviour
         // every tagged object in the scene.
         if (GameObject.FindGameObjectsWithTag("Enemy").Length < 10)
         {
-            _enemy = (GameObject)Instantiate(enemyPrefab);
+            _enemy = Instantiate(enemyPrefab);
             _enemy.transform.parent = respPoint.transform.parent;
             _enemy.transform.position = respPoint.transform.position;
             _enemy.GetComponent<RectTransform>().localScale = new Vector3(10f, 10f, 10f);
