@@ -171,11 +171,7 @@ public class Shooting : MonoBehaviour
 
                     break;
             }
-        }
-        
 
-        if (_canShoot && ammoLeft > 0)
-        {
             // The bottle count drops only when a round is actually fired.
             if(_isBottle)
             {
